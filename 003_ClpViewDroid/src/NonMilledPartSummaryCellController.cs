@@ -1,0 +1,48 @@
+using Android.Widget;
+using ClpViewModel.Parts;
+using Android.Views;
+using Java.Lang;
+
+
+namespace ClpView.Droid
+{
+    /// <summary>
+    /// Java.Lang.Object wrapper, because a view Tag must be a Java object.
+    /// </summary>
+    public class NonMilledVMWrapper : Object
+    {
+        public NonMilledPartSummaryItem VM { get; set; }
+    }
+
+    public class NonMilledPartSummaryCellController
+    {
+        public static void InitializeCell (View view)
+        {
+            var checkbox = view.FindViewById<ToggleButton> (Resource.Id.checkbox);
+            // Reads the view model from the Tag at click time, so a recycled row toggles the part
+            // it currently shows.
+            checkbox.Click += (sender, e) => {
+                var wrapper = checkbox.Tag as NonMilledVMWrapper;
+                wrapper.VM.ToggleChecked ();
+            };
+
+            // Prevents the whole row from receiving the same event
+            checkbox.Focusable = false;
+        }
+
+        /// <summary>
+        /// Runs on every bind; the Tag is replaced so later clicks reach this vm.
+        /// </summary>
+        public static void UpdateCell(View view, NonMilledPartSummaryItem vm)
+        {
+            var checkbox = view.FindViewById<ToggleButton> (Resource.Id.checkbox);
+            checkbox.Checked = vm.IsChecked;
+            checkbox.Tag = new NonMilledVMWrapper () { VM = vm };
+
+            view.FindViewById<PartNumTextView>(Resource.Id.partNumTv).Text = vm.PartNum;
+            view.FindViewById<TextView>(Resource.Id.partDescriptionTv).Text = vm.PartDescription;
+            view.FindViewById<TextView>(Resource.Id.materialDescriptionTv).Text = vm.MaterialDescription;
+            view.FindViewById<TextView>(Resource.Id.quantityTv).Text = vm.FormattedQty;
+        }
+    }
+}

@@ -1,0 +1,39 @@
+namespace ClpViewModel.Utility
+{
+    public enum TextHorizontalAlign
+    {
+        Left,
+        Right,
+        Center
+    };
+
+    public enum TextVerticalAlign
+    {
+        Baseline,
+        Topline,
+        Midline
+    };
+
+    public enum TextRotation
+    {
+        None,
+        CCW
+    };
+
+    /// <summary>
+    /// Defaults are left, baseline and no rotation.
+    /// </summary>
+    public class BDStringAttributes
+    {
+        public BDStringAttributes()
+        {
+            HAlign = TextHorizontalAlign.Left;
+            VAlign = TextVerticalAlign.Baseline;
+            Rotation = TextRotation.None;
+        }
+
+        public TextHorizontalAlign HAlign { get; set; }
+        public TextVerticalAlign VAlign { get; set; }
+        public TextRotation Rotation { get; set; }
+    }
+}
