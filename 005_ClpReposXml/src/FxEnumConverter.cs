@@ -263,15 +263,15 @@ namespace Clp.Repos.Xml
         {
             switch (sr)
             {
-                case  0: return ClpModel.SkipReason.NotUsed;
-                case  1: return ClpModel.SkipReason.LoneMaterial;
-                case  2: return ClpModel.SkipReason.LoneMat2;
-                case  3: return ClpModel.SkipReason.ExactMatch;
-                case  4: return ClpModel.SkipReason.ExceedsLength;
-                case  5: return ClpModel.SkipReason.ExceedsWidth;
-                case  6: return ClpModel.SkipReason.ExceedsChars;
-                case  7: return ClpModel.SkipReason.PartTooLarge;
-                case  8: return ClpModel.SkipReason.PartOverrun;
+                case  0: return ClpModel.SkipReason.NotSkipped;
+                case  1: return ClpModel.SkipReason.Undetermined;
+                case  2: return ClpModel.SkipReason.UnspecifiedMaterial;
+                case  3: return ClpModel.SkipReason.NoStockSizes;
+                case  4: return ClpModel.SkipReason.NoStockThickness;
+                case  5: return ClpModel.SkipReason.NoStockWidthLength;
+                case  6: return ClpModel.SkipReason.Banding;
+                case  7: return ClpModel.SkipReason.InsufficientInventory;
+                case  8: return ClpModel.SkipReason.ManualEdit;
 
                 default:
                     throw new ArgumentOutOfRangeException("sr");
@@ -286,12 +286,12 @@ namespace Clp.Repos.Xml
         {
             switch (style)
             {
-                case 0: return ClpModel.GeometryStyle.Packed;
-                case 1: return ClpModel.GeometryStyle.CrossChecked;
-                case 2: return ClpModel.GeometryStyle.HorizontalBands;
-                case 3: return ClpModel.GeometryStyle.VerticalBands;
-                case 4: return ClpModel.GeometryStyle.Columns;
-                case 5: return ClpModel.GeometryStyle.Rows;
+                case 0: return ClpModel.GeometryStyle.Standard;
+                case 1: return ClpModel.GeometryStyle.RipCuts;
+                case 2: return ClpModel.GeometryStyle.CrossCuts;
+                case 3: return ClpModel.GeometryStyle.MaxSideOffcut;
+                case 4: return ClpModel.GeometryStyle.MaxBottomOffcut;
+                case 5: return ClpModel.GeometryStyle.Manual;
 
                 default:
                     throw new ArgumentOutOfRangeException("style");

@@ -38,7 +38,7 @@ namespace Clp.Repos.Xml
             // Runs after BuildDiagrams, since only then is it known which groups received
             // diagrams.
             RemoveEmptyGroups(args.diagramGroups);
-            args.diagrams = new List<DiagramStack>();
+            args.diagrams = new List<ClpModel.DiagramStack>();
             SortGroupsAndAssignPrefixes(args.diagramGroups, args.diagrams);
 
             Project p = new Project(args);
@@ -83,7 +83,7 @@ namespace Clp.Repos.Xml
         /// </summary>
         private void SortGroupsAndAssignPrefixes(
             List<DiagramGroup> groups,
-            List<DiagramStack> stacks)
+            List<ClpModel.DiagramStack> stacks)
         {
             groups.Sort();
             int offset = 0;
