@@ -30,14 +30,14 @@ namespace ClpViewModel
             switch (sr)
             {
                 // Unknown deliberately shows no text rather than throwing.
-                case SkipReason.Unknown: return string.Empty;
+                case SkipReason.NotSkipped: return string.Empty;
                 case SkipReason.Undetermined: return "Undetermined";
-                case SkipReason.DNF_NoMat: return "Unspecified material";
-                case SkipReason.DNF_NoStock: return "No stock sizes";
-                case SkipReason.DNF_Thickness: return "Stock thickness/inventory";
-                case SkipReason.DNF_StockTooSmall: return "Narrow/short stock";
-                case SkipReason.DNF_TooDeep: return "Banding TD too large";
-                case SkipReason.DNF_NotEnough: return "Insufficient inventory";
+                case SkipReason.UnspecifiedMaterial: return "Unspecified material";
+                case SkipReason.NoStockSizes: return "No stock sizes";
+                case SkipReason.NoStockThickness: return "Stock thickness/inventory";
+                case SkipReason.NoStockWidthLength: return "Narrow/short stock";
+                case SkipReason.Banding: return "Banding TD too large";
+                case SkipReason.InsufficientInventory: return "Insufficient inventory";
                 case SkipReason.ManualEdit: return "Manual diagram edit";
                 default:
                     throw new ArgumentOutOfRangeException("sr");
@@ -49,11 +49,11 @@ namespace ClpViewModel
             switch (style)
             {
                 case GeometryStyle.Standard: return "Standard";
-                case GeometryStyle.PreferRipCuts: return "Prefer Rip Cuts";
-                case GeometryStyle.PreferCrossCuts: return "Prefer Cross Cuts";
-                case GeometryStyle.LimitCrossOffcut: return "Max. Cross Offcut";
-                case GeometryStyle.LimitRipOffcut: return "Max. Rip Offcut";
-                case GeometryStyle.ManualEdit: return "Manual Edit";
+                case GeometryStyle.RipCuts: return "Prefer Rip Cuts";
+                case GeometryStyle.CrossCuts: return "Prefer Cross Cuts";
+                case GeometryStyle.MaxSideOffcut: return "Max. Cross Offcut";
+                case GeometryStyle.MaxBottomOffcut: return "Max. Rip Offcut";
+                case GeometryStyle.Manual: return "Manual Edit";
                 default:
                     throw new ArgumentOutOfRangeException("style");
             }

@@ -17,7 +17,7 @@ namespace ClpTests
         public void LoadsPartsMaterialsAndDiagramsOfAPackage()
         {
             PCLHelper.Instance = new AndroidPCLHelper();
-            var repo = new XmlPackageRepository(new TestFileSvc());
+            var repo = new XmlPackageRepository(new AndroidFileSvc());
 
             Package pkg = repo.LoadPackage(DataPath("Small.icxp"), CancellationToken.None);
 
@@ -44,7 +44,7 @@ namespace ClpTests
             File.WriteAllText(path, xml);
             PCLHelper.Instance = new AndroidPCLHelper();
 
-            Assert.Null(new XmlPackageRepository(new TestFileSvc()).LoadPackage(path, CancellationToken.None));
+            Assert.Null(new XmlPackageRepository(new AndroidFileSvc()).LoadPackage(path, CancellationToken.None));
             File.Delete(path);
         }
     }

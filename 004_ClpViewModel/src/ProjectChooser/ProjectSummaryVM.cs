@@ -22,8 +22,8 @@ namespace ClpViewModel.ProjectChooser
         ProjectSummaryDisplayMode.Normal;
 
       // External-modification and never-loaded status take priority over being the active project.
-      if(MetaDataStatus.ModifiedExternally == md.Status ||
-         MetaDataStatus.NeverLoaded == md.Status)
+      if(MetaDataStatus.Modified == md.Status ||
+         MetaDataStatus.NotAvailable == md.Status)
       {
         DisplayMode =
           ProjectSummaryDisplayMode.ModifiedExternallyOrNotViewed;
@@ -96,9 +96,9 @@ namespace ClpViewModel.ProjectChooser
 
       {
         // Singular only for exactly one, e.g. "1 part", "0 parts".
-        if(MetaDataStatus.Ok == _md.Status)
+        if(MetaDataStatus.Valid == _md.Status)
           return string.Format("{0} {1}", _md.PartsCount, _md.PartsCount == 1 ? "part" : "parts");
-        else if(MetaDataStatus.ModifiedExternally == _md.Status)
+        else if(MetaDataStatus.Modified == _md.Status)
           return "Externally modified";
         else
           return "Not yet viewed";
@@ -115,13 +115,13 @@ namespace ClpViewModel.ProjectChooser
 
     public string DiagramsCountText
     {
-      get { return (MetaDataStatus.Ok == _md.Status) ? string.Format("{0} {1}", _md.DiagramsCount, _md.DiagramsCount == 1 ? "diagram": "diagrams") : string.Empty; }
+      get { return (MetaDataStatus.Valid == _md.Status) ? string.Format("{0} {1}", _md.DiagramsCount, _md.DiagramsCount == 1 ? "diagram": "diagrams") : string.Empty; }
     }
 
     public string TotalCostText
     {
       // Counts and cost are shown only for Ok status, as other states carry no loaded values.
-      get { return (MetaDataStatus.Ok == _md.Status) ? _md.TotalCost.ToString("C") : string.Empty; }
+      get { return (MetaDataStatus.Valid == _md.Status) ? _md.TotalCost.ToString("C") : string.Empty; }
     }
   }
 }
