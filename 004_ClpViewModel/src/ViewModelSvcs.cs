@@ -29,7 +29,7 @@ namespace ClpViewModel
         {
             switch (sr)
             {
-                // Unknown deliberately shows no text rather than throwing.
+                // NotSkipped deliberately shows no text rather than throwing.
                 case SkipReason.NotSkipped: return string.Empty;
                 case SkipReason.Undetermined: return "Undetermined";
                 case SkipReason.UnspecifiedMaterial: return "Unspecified material";

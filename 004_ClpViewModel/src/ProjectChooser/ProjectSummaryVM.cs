@@ -120,7 +120,7 @@ namespace ClpViewModel.ProjectChooser
 
     public string TotalCostText
     {
-      // Counts and cost are shown only for Ok status, as other states carry no loaded values.
+      // Counts and cost are shown only for Valid status, as other states carry no loaded values.
       get { return (MetaDataStatus.Valid == _md.Status) ? _md.TotalCost.ToString("C") : string.Empty; }
     }
   }
