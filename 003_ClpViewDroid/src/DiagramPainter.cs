@@ -1,5 +1,6 @@
 using Android.Graphics;
 using ClpViewModel.Diagrams;
+using ClpModel;
 
 namespace ClpView.Droid
 {
