@@ -143,19 +143,23 @@ namespace Android.Widget
 		void RegisterDataSetObserver (Action onChanged);
 	}
 
-	public abstract class BaseAdapter : Java.Lang.Object, IListAdapter
+	/// <summary>The data-set observers that both adapter kinds notify.</summary>
+	public abstract class ObservableAdapter : Java.Lang.Object
 	{
 		readonly List<Action> _observers = new List<Action> ();
 
+		public void RegisterDataSetObserver (Action onChanged) { _observers.Add (onChanged); }
+		public void NotifyDataSetChanged () { foreach (var o in _observers.ToList ()) o (); }
+	}
+
+	public abstract class BaseAdapter : ObservableAdapter, IListAdapter
+	{
 		public abstract int Count { get; }
 		public abstract Java.Lang.Object GetItem (int position);
 		public abstract long GetItemId (int position);
 		public abstract View GetView (int position, View convertView, ViewGroup parent);
 		public virtual int ViewTypeCount { get { return 1; } }
 		public virtual int GetItemViewType (int position) { return 0; }
-
-		public void RegisterDataSetObserver (Action onChanged) { _observers.Add (onChanged); }
-		public void NotifyDataSetChanged () { foreach (var o in _observers.ToList ()) o (); }
 	}
 
 	public interface IExpandableListAdapter
@@ -167,10 +171,8 @@ namespace Android.Widget
 		void RegisterDataSetObserver (Action onChanged);
 	}
 
-	public abstract class BaseExpandableListAdapter : Java.Lang.Object, IExpandableListAdapter
+	public abstract class BaseExpandableListAdapter : ObservableAdapter, IExpandableListAdapter
 	{
-		readonly List<Action> _observers = new List<Action> ();
-
 		public abstract int GroupCount { get; }
 		public abstract int GetChildrenCount (int groupPosition);
 		public abstract Java.Lang.Object GetGroup (int groupPosition);
@@ -185,9 +187,6 @@ namespace Android.Widget
 		public virtual int GetChildType (int groupPosition, int childPosition) { return 0; }
 		public virtual int GroupTypeCount { get { return 1; } }
 		public virtual int GetGroupType (int groupPosition) { return 0; }
-
-		public void RegisterDataSetObserver (Action onChanged) { _observers.Add (onChanged); }
-		public void NotifyDataSetChanged () { foreach (var o in _observers.ToList ()) o (); }
 	}
 
 	public abstract class AdapterView : ViewGroup
