@@ -73,12 +73,12 @@ namespace ClpView.Droid
 			var root = inflater.Inflate(Resource.Layout.cuttingstyle_chooser, container, attachToRoot: false);
 			var styleVMs = _diagram.GetStyleVMs();
 
-			UpdateStyleCheckbox(root.FindViewById<RadioButton>(Resource.Id.StyleLeadEnd), GeometryStyle.LeadInEnd, styleVMs);
-			UpdateStyleCheckbox(root.FindViewById<RadioButton>(Resource.Id.StyleLeadLoopLead), GeometryStyle.LeadInLoopLead, styleVMs);
-			UpdateStyleCheckbox(root.FindViewById<RadioButton>(Resource.Id.StyleLeadLoopEnd), GeometryStyle.LeadInLoopEnd, styleVMs);
-			UpdateStyleCheckbox(root.FindViewById<RadioButton>(Resource.Id.StyleLoopLeadLoop), GeometryStyle.LoopLeadLoop, styleVMs);
-			UpdateStyleCheckbox(root.FindViewById<RadioButton>(Resource.Id.StyleTabbed), GeometryStyle.Tabbed, styleVMs);
-			UpdateStyleCheckbox(root.FindViewById<RadioButton>(Resource.Id.StyleRamped), GeometryStyle.Ramped, styleVMs);
+			UpdateStyleCheckbox(root.FindViewById<RadioButton>(Resource.Id.StyleLeadEnd), GeometryStyle.Standard, styleVMs);
+			UpdateStyleCheckbox(root.FindViewById<RadioButton>(Resource.Id.StyleLeadLoopLead), GeometryStyle.RipCuts, styleVMs);
+			UpdateStyleCheckbox(root.FindViewById<RadioButton>(Resource.Id.StyleLeadLoopEnd), GeometryStyle.CrossCuts, styleVMs);
+			UpdateStyleCheckbox(root.FindViewById<RadioButton>(Resource.Id.StyleLoopLeadLoop), GeometryStyle.MaxSideOffcut, styleVMs);
+			UpdateStyleCheckbox(root.FindViewById<RadioButton>(Resource.Id.StyleTabbed), GeometryStyle.MaxBottomOffcut, styleVMs);
+			UpdateStyleCheckbox(root.FindViewById<RadioButton>(Resource.Id.StyleRamped), GeometryStyle.Manual, styleVMs);
 
 			return root;
 		}

@@ -2,6 +2,7 @@ using Android.Graphics;
 using Android.Text;
 using ClpCore.Dimensions;
 using ClpCore.Formatting;
+using ClpModel;
 using ClpViewModel.Utility;
 using System;
 using System.Text;
@@ -174,7 +175,7 @@ namespace ClpView.Droid
 
 		}
 
-		public static void DrawDimAtPoint(PointF pt, Dimension dim, BDStringAttributes attr, Paint paint, Canvas canvas, bool showUnits)
+		public static void DrawDimAtPoint(PointF pt, Dimension dim, BDStringAttributes attr, Paint paint, Canvas canvas, bool showUnits = true, bool scaleToLargestFont = false)
 		{
 			BDPreformattedText pftext = UserPrefs.Instance.DimFormatter.Preformat (dim, showUnits);
 			DrawPreformattedTextAtPoint(pt, pftext, attr, paint, canvas);

@@ -1,4 +1,5 @@
 using Android.Content;
+using ClpCore;
 using Android.Util;
 using Android.Widget;
 
@@ -14,14 +15,14 @@ namespace ClpView.Droid
 		{
 		}
 
-		public bool IsChecked { get; set; }
+		public TristateBool IsChecked { get; set; }
 
 		/// <summary>
 		/// Moves to the next state: not done to done and back.
 		/// </summary>
 		public void TransitionState ()
 		{
-			IsChecked = !IsChecked;
+			IsChecked = IsChecked == TristateBool.True ? TristateBool.False : TristateBool.True;
 			RefreshDrawableState ();
 		}
 	}

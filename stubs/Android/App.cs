@@ -114,6 +114,9 @@ namespace Android.App
 
 	public class Activity : Context
 	{
+		public Window Window { get; } = new Window ();
+		/// <summary>No view takes focus in the stand-in.</summary>
+		public View CurrentFocus { get { return null; } }
 		ActionBar _actionBar;
 		FragmentManager _fragmentManager;
 
@@ -144,6 +147,7 @@ namespace Android.App
 		public void SetContentView (int layoutResID) { ContentView = LayoutInflater.Inflate (layoutResID, null); }
 
 		public T FindViewById<T> (int id) where T : View { return ContentView?.FindViewById<T> (id); }
+		public View FindViewById (int id) { return FindViewById<View> (id); }
 
 		public void RunOnUiThread (Action action)
 		{
@@ -235,6 +239,9 @@ namespace Android.App
 
 	public class ActionBar : Java.Lang.Object
 	{
+		public bool DisplayHomeAsUpEnabled { get; private set; }
+		public void SetDisplayHomeAsUpEnabled (bool showHomeAsUp) { DisplayHomeAsUpEnabled = showHomeAsUp; }
+		public void SetTitle (int resId) { Title = _activity.Resources.GetString (resId); }
 		readonly Activity _activity;
 		readonly List<Tab> _tabs = new List<Tab> ();
 
@@ -371,7 +378,11 @@ namespace Android.App
 
 	public class Dialog : Java.Lang.Object
 	{
+		public Window Window { get; } = new Window ();
 		public Dialog (Context context) { Context = context; }
+
+		public string Title { get; internal set; }
+		public void SetTitle (int titleId) { Title = Context.Resources.GetString (titleId); }
 
 		internal DialogFragment Owner;
 		public Context Context { get; }
@@ -394,7 +405,6 @@ namespace Android.App
 
 		AlertDialog (Context context) : base (context) { }
 
-		public string Title { get; private set; }
 		public string Message { get; private set; }
 
 		/// <summary>The button for a DialogButtonType value; null when the dialog has none.</summary>
@@ -443,6 +453,7 @@ namespace Android.App
 
 	public class FragmentManager : Java.Lang.Object
 	{
+		public void PopBackStack () { PopBackStackImmediate (); }
 		readonly Activity _activity;
 		readonly List<Fragment> _added = new List<Fragment> ();
 		readonly Stack<FragmentTransaction> _backStack = new Stack<FragmentTransaction> ();

@@ -39,6 +39,7 @@ namespace Android.Support.V4.View
 	/// <summary>Shows the page at CurrentItem: its fragment is added with this pager as container.</summary>
 	public class ViewPager : Android.Views.ViewGroup
 	{
+		public void SetCurrentItem (int item, bool smoothScroll) { CurrentItem = item; }
 		Android.Support.V4.App.FragmentStatePagerAdapter _adapter;
 		Android.App.Fragment _page;
 		int _current;

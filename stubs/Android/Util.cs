@@ -89,6 +89,11 @@ namespace Android.Database
 
 namespace Android.Text
 {
+	public static class TextUtils
+	{
+		public enum TruncateAt { Start, Middle, End, Marquee }
+	}
+
 	public interface ISpanned
 	{
 	}

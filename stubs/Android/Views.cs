@@ -15,6 +15,8 @@ namespace Android.Views
 
 	public class View : Java.Lang.Object
 	{
+		/// <summary>The stand-in has no windows; the keyboard is never up.</summary>
+		public Java.Lang.Object WindowToken { get { return null; } }
 		public View (Context context) { Context = context; }
 		public View (Context context, IAttributeSet attrs) : this (context) { }
 		public View (Context context, IAttributeSet attrs, int defStyle) : this (context, attrs) { }
@@ -276,6 +278,8 @@ namespace Android.Views
 		readonly IOnScaleGestureListener _listener;
 		public ScaleGestureDetector (Context context, IOnScaleGestureListener listener) { _listener = listener; }
 		public float ScaleFactor { get; private set; } = 1f;
+		public float FocusX { get; private set; }
+		public float FocusY { get; private set; }
 		public bool OnTouchEvent (MotionEvent e) { return false; }
 
 		public interface IOnScaleGestureListener
@@ -291,12 +295,30 @@ namespace Android.Views
 
 	public class GestureDetector : Java.Lang.Object
 	{
+		public event EventHandler DoubleTap;
+		/// <summary>A double tap, as the screen would report it.</summary>
+		public void PerformDoubleTap () { DoubleTap?.Invoke (this, EventArgs.Empty); }
 		public GestureDetector (SimpleOnGestureListener listener) { }
 		public bool OnTouchEvent (MotionEvent e) { return false; }
 
 		public class SimpleOnGestureListener : Java.Lang.Object
 		{
 		}
+	}
+}
+
+namespace Android.Views
+{
+	public enum SoftInput { AdjustUnspecified = 0, AdjustResize = 0x10, AdjustPan = 0x20 }
+
+	/// <summary>The window of an activity or dialog: its layout and keyboard mode are kept.</summary>
+	public class Window : Java.Lang.Object
+	{
+		public SoftInput SoftInputMode { get; private set; }
+		public int Width { get; private set; }
+		public int Height { get; private set; }
+		public void SetSoftInputMode (SoftInput mode) { SoftInputMode = mode; }
+		public void SetLayout (int width, int height) { Width = width; Height = height; }
 	}
 }
 
@@ -307,5 +329,6 @@ namespace Android.Views.InputMethods
 	/// <summary>There is no soft keyboard here, so hiding it has nothing to do.</summary>
 	public class InputMethodManager : Java.Lang.Object
 	{
+		public bool HideSoftInputFromWindow (Java.Lang.Object windowToken, int flags) { return false; }
 	}
 }

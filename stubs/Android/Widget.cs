@@ -14,6 +14,14 @@ namespace Android.Widget
 {
 	public class TextView : View
 	{
+		public enum BufferType { Normal, Spannable, Editable }
+		public Android.Views.InputMethods.ImeAction ImeOptions { get; set; }
+		public void SetText (int resId) { Text = Context.Resources.GetString (resId); }
+		public void SetText (Android.Text.ISpanned text, BufferType type) { TextFormatted = text; }
+		public void SetSingleLine () { }
+		public Android.Text.TextUtils.TruncateAt Ellipsize { get; set; }
+		public float TextSize { get; private set; }
+		public void SetTextSize (Android.Util.ComplexUnitType unit, float size) { TextSize = size; }
 		public TextView (Context context) : base (context) { }
 		public TextView (Context context, IAttributeSet attrs) : base (context, attrs) { }
 		public TextView (Context context, IAttributeSet attrs, int defStyle) : base (context, attrs, defStyle) { }
@@ -42,6 +50,12 @@ namespace Android.Widget
 			public bool Handled { get; set; }
 		}
 		public void SetTypeface (Typeface tf, TypefaceStyle style) { TypefaceStyle = style; }
+	}
+
+	public class EditText : TextView
+	{
+		public EditText (Context context) : base (context) { }
+		public EditText (Context context, IAttributeSet attrs) : base (context, attrs) { }
 	}
 
 	public class Button : TextView

@@ -21,12 +21,16 @@ namespace ClpViewModel.Diagrams
     public enum OriginLocation
     {
         bottomLeft,
-        bottomRight
+        bottomRight,
+        TopLeft,
+        Left = bottomLeft
     }
 
     public enum GrainOrientaion
     {
         GrainVertical,
-        GrainHorizontal
+        GrainHorizontal,
+        Vertical = GrainVertical,
+        Horizontal = GrainHorizontal
     }
 }

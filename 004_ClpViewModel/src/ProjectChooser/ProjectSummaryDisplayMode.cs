@@ -10,6 +10,7 @@ namespace ClpViewModel.ProjectChooser
         /// </summary>
         Loading,            // project is loading/calculating for first time
         ModifiedExternallyOrNotViewed,
-        Error
+        Error,
+        FirstTimePopupState = ModifiedExternallyOrNotViewed
     }
 }

@@ -11,6 +11,7 @@ namespace ClpViewModel.Utility
             Height = height;
         }
 
+        public static BDSize operator *(BDSize size, float factor) { return new BDSize(size.Width * factor, size.Height * factor); }
         public static bool operator ==(BDSize a, BDSize b) { return a.Width == b.Width && a.Height == b.Height; }
         public static bool operator !=(BDSize a, BDSize b) { return !(a == b); }
         public static BDSize operator +(BDSize a, BDSize b) { return new BDSize(a.Width + b.Width, a.Height + b.Height); }

@@ -11,13 +11,21 @@ namespace ClpViewModel.Utility
     {
         Baseline,
         Topline,
-        Midline
+        Midline,
+        Top = Topline,
+        Middle = Midline,
+        Center = Midline,
+        Bottom = Baseline
     };
 
     public enum TextRotation
     {
         None,
-        CCW
+        CCW,
+        Degrees0 = None,
+        Degrees90 = CCW,
+        D90 = CCW,
+        Portrait = CCW
     };
 
     /// <summary>
