@@ -7,21 +7,22 @@ set -e
 cd "$(dirname "$0")"
 rm -rf obj/aapt && mkdir -p obj/aapt/r && cp -r Resources obj/aapt/res
 for f in obj/aapt/res/*/*; do
-	lower="$(dirname "$f")/$(basename "$f" | tr A-Z a-z)"
+	name="$(basename "$f")"
+	echo "${name%%.*}" >> obj/aapt/names
+	lower="$(dirname "$f")/$(echo "$name" | tr A-Z a-z)"
 	[ "$f" = "$lower" ] || mv "$f" "$lower"
 done
 aapt package -f -m -J obj/aapt/r -M Properties/AndroidManifest.xml -S obj/aapt/res -I /usr/share/android-framework-res/framework-res.apk
-ls Resources/layout Resources/menu Resources/drawable | sed 's/\..*//' > obj/aapt/names
 awk '
 FILENAME == ARGV[1] {
 	if (match($0, /partial class [A-Za-z]+/)) cls = substr($0, RSTART + 14, RLENGTH - 14)
 	else if (match($0, /const int [A-Za-z0-9_]+/)) have[cls "." substr($0, RSTART + 10, RLENGTH - 10)] = 1
 	next
 }
-FILENAME == ARGV[2] { if ($0 != "") file[tolower($0)] = $0; next }
+FILENAME == ARGV[2] { file[tolower($0)] = $0; next }
 FNR == 1 {
-	split("attr Attribute color Color drawable Drawable id Id layout Layout menu Menu string String style Style", m)
-	for (i = 1; i < 16; i += 2) kind[m[i]] = m[i + 1]
+	n = split("attr Attribute color Color drawable Drawable id Id layout Layout menu Menu string String style Style", m)
+	for (i = 1; i < n; i += 2) kind[m[i]] = m[i + 1]
 	cls = ""
 	print "namespace ClpView.Droid {\n\tpublic partial class Resource {"
 }
