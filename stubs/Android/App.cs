@@ -57,6 +57,13 @@ namespace Android.App
 		/// <summary>Intents that no activity of the app handles (such as a web link), newest last.</summary>
 		public static List<Intent> ExternalIntents { get; } = new List<Intent> ();
 
+		/// <summary>Drops the task without running any life cycle step, as when Android kills the app's process.</summary>
+		public static void Clear ()
+		{
+			_stack.Clear ();
+			ExternalIntents.Clear ();
+		}
+
 		internal static void Start (Intent intent) { Looper.MainLooper.Post (() => Launch (intent)); }
 
 		static void Launch (Intent intent)

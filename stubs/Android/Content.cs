@@ -19,7 +19,10 @@ namespace Android.Content
 
 		public virtual Android.Content.Res.Resources Resources { get { return Android.Content.Res.Resources.App; } }
 		public ContentResolver ContentResolver { get; } = new ContentResolver ();
-		public string FilesDir { get { return Path.Combine (Environment.GetFolderPath (Environment.SpecialFolder.LocalApplicationData), "ClpView.Droid", "files"); } }
+		/// <summary>The app's private files folder, made on first use as Android does.</summary>
+		public string FilesDir {
+			get { return Directory.CreateDirectory (Path.Combine (Environment.GetFolderPath (Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.DoNotVerify), "ClpView.Droid", "files")).FullName; }
+		}
 
 		public virtual void StartActivity (Intent intent) { ActivityStack.Start (intent); }
 		public void StartActivity (Type type) { StartActivity (new Intent (this, type)); }

@@ -25,6 +25,7 @@ namespace Android.OS
 	{
 		readonly Queue<(SendOrPostCallback, object)> _queue = new Queue<(SendOrPostCallback, object)> ();
 		Thread _thread;
+		int _pending;
 
 		public static Looper MainLooper { get; } = new Looper ();
 
@@ -45,6 +46,16 @@ namespace Android.OS
 		}
 
 		public void Post (Action action) { Post (_ => action (), null); }
+
+		/// <summary>An async void method of the app starts or ends on this thread.</summary>
+		public override void OperationStarted () { Interlocked.Increment (ref _pending); }
+		public override void OperationCompleted () { Interlocked.Decrement (ref _pending); }
+
+		/// <summary>Runs queued items until none is left and no async void method is still running; false on timeout.</summary>
+		public static bool RunUntilIdle (TimeSpan timeout)
+		{
+			return RunUntil (() => Volatile.Read (ref MainLooper._pending) == 0, timeout);
+		}
 
 		/// <summary>Runs everything queued, including what the items queue while they run.</summary>
 		public static void Loop ()

@@ -50,10 +50,10 @@ namespace ClpViewModel.ProjectChooser
       // register the file as a new project in the app's document store.
       if(null != filepathToOpen)
       {
-        // An empty result is kept as an empty name, which ViewDidAppear later reports as an open
-        // error; null or whitespace leaves no pending file.
+        // An empty result (the copy failed) is kept as an empty name, which ViewDidAppear later
+        // reports as an open error.
         string outFileToLoad = _context.PrepareFileForOpenUrl(filepathToOpen, inStream);
-        if(!string.IsNullOrWhiteSpace(outFileToLoad))
+        if(null != outFileToLoad)
           _fileToLoadOnViewDidAppear = _platformSvc.FileSvc.GetFileNameWithoutExtension(outFileToLoad);
       }
     }

@@ -1,0 +1,162 @@
+// The start: a host example that does Android's part for the app on the stand-in of Android
+// (stubs/Android). It creates ClpViewApp, runs OnCreate and launches SplashActivity, or, given a path to
+// a .icxp file, launches the project chooser with that file as the intent's data, as Android does when a
+// user opens a file with the app. It prints the screen as text, then runs one command a line from the
+// standard input (Help), printing the screen after each.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using Android.App;
+using Android.Content;
+using Android.OS;
+using Android.Runtime;
+using Android.Views;
+using Android.Widget;
+using ClpView.Droid;
+
+namespace ClpView.Host
+{
+	public static class Host
+	{
+		const string Help = "commands: click ID | item ID ROW | child ID GROUP CHILD | check ID ROW | action ID | menu ID | tab N | button positive|negative|neutral | back";
+
+		public static int Main (string[] args)
+		{
+			Start (args.Length > 0 ? args [0] : null);
+			Console.WriteLine (Screen ());
+			string line;
+			while ((line = Console.ReadLine ()) != null) {
+				if (line.Trim ().Length == 0)
+					continue;
+				Console.WriteLine ("> " + line);
+				Console.WriteLine (Run (line) ? Screen () : Help);
+			}
+			return 0;
+		}
+
+		/// <summary>Starts the app as Android does: the process's main thread, the Application, then the activity.</summary>
+		public static void Start (string icxpPath = null)
+		{
+			// Android gives each app its own folders; this one keeps its projects in the Personal folder.
+			Directory.CreateDirectory (Environment.GetFolderPath (Environment.SpecialFolder.Personal, Environment.SpecialFolderOption.DoNotVerify));
+			Looper.Prepare ();
+			ActivityStack.Clear ();
+			var app = new ClpViewApp (IntPtr.Zero, JniHandleOwnership.DoNotTransfer);
+			app.OnCreate ();
+			if (icxpPath == null)
+				app.StartActivity (typeof (SplashActivity));
+			else
+				app.StartActivity (new Intent (app, typeof (ProjectChooserActivity)) { Action = Intent.ActionView, Data = Android.Net.Uri.FromFile (icxpPath) });
+			Settle ();
+		}
+
+		/// <summary>Lets the main thread run what the app posted and awaits; loads run in the background.</summary>
+		public static void Settle () { Looper.RunUntilIdle (TimeSpan.FromSeconds (30)); }
+
+		/// <summary>One user action on the current screen; false for a command it does not know.</summary>
+		public static bool Run (string command)
+		{
+			var a = command.Split (' ', StringSplitOptions.RemoveEmptyEntries);
+			var top = ActivityStack.Top;
+			switch (a [0]) {
+			case "click": FindView (a [1]).PerformClick (); break;
+			case "item": ((AdapterView)FindView (a [1])).PerformItemClick (int.Parse (a [2])); break;
+			case "child": ((ExpandableListView)FindView (a [1])).PerformChildClick (int.Parse (a [2]), int.Parse (a [3])); break;
+			case "check": ((AbsListView)FindView (a [1])).SetItemChecked (int.Parse (a [2]), true); break;
+			case "action": top.CurrentActionMode.PerformItem (IdOf (a [1])); break;
+			case "menu": top.PerformOptionsItem (IdOf (a [1])); break;
+			case "tab": top.ActionBar.SelectTab (top.ActionBar.Tabs [int.Parse (a [1])]); break;
+			case "button": ((AlertDialog)Dialogs ().Last ()).GetButton ((int)Enum.Parse<DialogButtonType> (a [1], true)).PerformClick (); break;
+			case "back": top.OnBackPressed (); break;
+			default: return false;
+			}
+			Settle ();
+			return true;
+		}
+
+		/// <summary>The dialogs that show over the current activity, oldest first.</summary>
+		public static IEnumerable<Dialog> Dialogs ()
+		{
+			return ActivityStack.Top.FragmentManager.Fragments.OfType<DialogFragment> ().Where (f => f.Dialog != null && f.Dialog.IsShowing).Select (f => f.Dialog);
+		}
+
+		/// <summary>A view of the current activity or of its dialogs, by its id's name in Resource.Id.</summary>
+		public static View FindView (string idName)
+		{
+			int id = IdOf (idName);
+			return new [] { ActivityStack.Top.ContentView }.Concat (Dialogs ().Select (d => d.ContentView))
+				.Select (v => v?.FindViewById<View> (id)).FirstOrDefault (v => v != null);
+		}
+
+		static int IdOf (string name) { return (int)typeof (Resource.Id).GetField (name).GetRawConstantValue (); }
+
+		static string NameOf (int id)
+		{
+			return typeof (Resource.Id).GetFields ().FirstOrDefault (f => f.IsLiteral && (int)f.GetRawConstantValue () == id)?.Name;
+		}
+
+		/// <summary>The current activity as text: action bar, tabs, menu, action mode, views, dialogs.</summary>
+		public static string Screen ()
+		{
+			var top = ActivityStack.Top;
+			if (top == null)
+				return "(no activity)";
+			var sb = new StringBuilder ("== " + top.GetType ().Name);
+			if (top.ActionBar.Title != null)
+				sb.Append (": " + top.ActionBar.Title);
+			sb.AppendLine ();
+			if (top.ActionBar.Tabs.Count > 0)
+				sb.AppendLine ("tabs: " + string.Join (" | ", top.ActionBar.Tabs.Select (t => t == top.ActionBar.SelectedTab ? "[" + t.Text + "]" : t.Text)));
+			if (top.OptionsMenu != null && top.OptionsMenu.Size () > 0)
+				sb.AppendLine ("menu: " + MenuText (top.OptionsMenu));
+			if (top.CurrentActionMode != null)
+				sb.AppendLine ("action mode: " + top.CurrentActionMode.Title + " | " + MenuText (top.CurrentActionMode.Menu));
+			Write (sb, top.ContentView, 0);
+			foreach (var d in Dialogs ()) {
+				sb.AppendLine ("-- dialog: " + d.Title);
+				if (d is AlertDialog alert) {
+					if (alert.Message != null)
+						sb.AppendLine ("  " + alert.Message);
+					foreach (var which in Enum.GetValues<DialogButtonType> ().Where (w => alert.GetButton ((int)w) != null))
+						sb.AppendLine ("  button " + which.ToString ().ToLowerInvariant () + " \"" + alert.GetButton ((int)which).Text + "\"");
+				}
+				Write (sb, d.ContentView, 1);
+			}
+			return sb.ToString ();
+		}
+
+		static string MenuText (IMenu menu)
+		{
+			return string.Join (" | ", Enumerable.Range (0, menu.Size ()).Select (i => menu.GetItem (i)).Select (item => NameOf (item.ItemId) + " \"" + item.Title + "\""));
+		}
+
+		/// <summary>A line for each shown view with an id or a text; a list's rows are numbered.</summary>
+		static void Write (StringBuilder sb, View view, int depth)
+		{
+			if (view == null || view.Visibility != ViewStates.Visible)
+				return;
+			string name = view.Id == 0 ? null : NameOf (view.Id);
+			string text = (view as TextView)?.Text;
+			if (name != null || !string.IsNullOrEmpty (text)) {
+				sb.Append (' ', depth * 2).Append (view.GetType ().Name);
+				if (name != null)
+					sb.Append (" #" + name);
+				if (!string.IsNullOrEmpty (text))
+					sb.Append (" \"" + text + "\"");
+				if (view is CompoundButton cb)
+					sb.Append (cb.Checked ? " [x]" : " [ ]");
+				if (!view.Enabled)
+					sb.Append (" (disabled)");
+				sb.AppendLine ();
+			}
+			if (view is ViewGroup group)
+				for (int i = 0; i < group.ChildCount; i++) {
+					if (view is AdapterView)
+						sb.Append (' ', depth * 2 + 2).AppendLine ("row " + i + ((view as AbsListView).IsItemChecked (i) ? " (checked)" : ""));
+					Write (sb, group.GetChildAt (i), depth + 2);
+				}
+		}
+	}
+}
