@@ -131,14 +131,14 @@ namespace Android.Content.Res
 		internal static void Load (Assembly appAssembly) { App = new Resources (appAssembly); }
 
 		/// <summary>The id that a reference such as "@+id/name" or "@string/name" names; 0 if none.</summary>
-		internal int IdOf (string reference)
+		public int IdOf (string reference)
 		{
 			var parts = reference.TrimStart ('@', '+').Split ('/');
 			var kind = parts [0] == "dimen" ? "dimension" : parts [0];
 			return _ids.TryGetValue ((kind, parts [1]), out var id) ? id : 0;
 		}
 
-		internal string NameOf (int id) { return _names.TryGetValue (id, out var n) ? n.Name : null; }
+		public string NameOf (int id) { return _names.TryGetValue (id, out var n) ? n.Name : null; }
 
 		internal string XmlPath (int id, string folder) { return Path.Combine (Dir, folder, NameOf (id) + ".xml"); }
 

@@ -90,12 +90,9 @@ namespace ClpView.Host
 				.Select (v => v?.FindViewById<View> (id)).FirstOrDefault (v => v != null);
 		}
 
-		static int IdOf (string name) { return (int)typeof (Resource.Id).GetField (name).GetRawConstantValue (); }
+		static int IdOf (string name) { return Application.Context.Resources.IdOf ("@id/" + name); }
 
-		static string NameOf (int id)
-		{
-			return typeof (Resource.Id).GetFields ().FirstOrDefault (f => f.IsLiteral && (int)f.GetRawConstantValue () == id)?.Name;
-		}
+		static string NameOf (int id) { return Application.Context.Resources.NameOf (id); }
 
 		/// <summary>The current activity as text: action bar, tabs, menu, action mode, views, dialogs.</summary>
 		public static string Screen ()
