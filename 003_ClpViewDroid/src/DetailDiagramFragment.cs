@@ -130,7 +130,7 @@ namespace ClpView.Droid
 
         private void FilterBtnClick()
         {
-            BDPopup dlg = BDPopup.NewInstance(Resource.Layout.paintfilterdlg, Resource.Id.paintfilterlistview);
+            BDPopup dlg = BDPopup.NewInstance(Resource.String.filteredTitle, Resource.String.filteredMsg);
             dlg.Show(this.FragmentManager, "filterdlg");
         }
 

@@ -129,6 +129,6 @@ namespace Android.Graphics
 		public void DrawColor (Color color) { }
 		public void DrawLine (float startX, float startY, float stopX, float stopY, Paint paint) { }
 		public void DrawRect (RectF rect, Paint paint) { }
-		public void DrawText (string text, float x, float y, Paint paint) { }
+		public virtual void DrawText (string text, float x, float y, Paint paint) { }
 	}
 }

@@ -54,6 +54,18 @@ namespace Android.Views
 		public ViewGroup.LayoutParams LayoutParameters { get; set; } = new ViewGroup.LayoutParams (ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent);
 
 		public void Invalidate () { }
+
+		/// <summary>Gives the view its size; a new size reaches OnSizeChanged, as on Android.</summary>
+		public void Layout (int l, int t, int r, int b)
+		{
+			int oldw = Width, oldh = Height;
+			Width = r - l;
+			Height = b - t;
+			if (Width != oldw || Height != oldh)
+				OnSizeChanged (Width, Height, oldw, oldh);
+		}
+
+		public virtual void Draw (Canvas canvas) { OnDraw (canvas); }
 		public void RequestLayout () { }
 		protected virtual void OnSizeChanged (int w, int h, int oldw, int oldh) { }
 		protected virtual void OnConfigurationChanged (Android.Content.Res.Configuration newConfig) { }

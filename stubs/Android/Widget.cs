@@ -135,6 +135,24 @@ namespace Android.Widget
 		public LinearLayout (Context context, IAttributeSet attrs) : base (context, attrs) { }
 	}
 
+	/// <summary>Checking one of its radio buttons unchecks the others.</summary>
+	public class RadioGroup : LinearLayout
+	{
+		public RadioGroup (Context context) : base (context) { }
+		public RadioGroup (Context context, IAttributeSet attrs) : base (context, attrs) { }
+
+		public override void AddView (View child)
+		{
+			base.AddView (child);
+			if (child is RadioButton button)
+				button.CheckedChange += (sender, e) => {
+					for (int i = 0; e.IsChecked && i < ChildCount; i++)
+						if (GetChildAt (i) is RadioButton other && other != button)
+							other.Checked = false;
+				};
+		}
+	}
+
 	public class RelativeLayout : ViewGroup
 	{
 		public RelativeLayout (Context context) : base (context) { }

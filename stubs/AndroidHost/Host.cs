@@ -7,6 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using Android.App;
 using Android.Content;
@@ -20,7 +21,7 @@ namespace ClpView.Host
 {
 	public static class Host
 	{
-		const string Help = "commands: click ID | item ID ROW | child ID GROUP CHILD | check ID ROW | action ID | menu ID | tab N | button positive|negative|neutral | back";
+		const string Help = "commands: click ID | item ID ROW | child ID GROUP CHILD | check ID ROW | page ID N | action ID | menu ID | tab N | button positive|negative|neutral | back";
 
 		public static int Main (string[] args)
 		{
@@ -67,9 +68,15 @@ namespace ClpView.Host
 			case "check": ((AbsListView)FindView (a [1])).SetItemChecked (int.Parse (a [2]), true); break;
 			case "action": top.CurrentActionMode.PerformItem (IdOf (a [1])); break;
 			case "menu": top.PerformOptionsItem (IdOf (a [1])); break;
+			case "page": ((Android.Support.V4.View.ViewPager)FindView (a [1])).SetCurrentItem (int.Parse (a [2]), false); break;
 			case "tab": top.ActionBar.SelectTab (top.ActionBar.Tabs [int.Parse (a [1])]); break;
 			case "button": ((AlertDialog)Dialogs ().Last ()).GetButton ((int)Enum.Parse<DialogButtonType> (a [1], true)).PerformClick (); break;
-			case "back": top.OnBackPressed (); break;
+			case "back":
+				if (Dialogs ().Any ())
+					Dialogs ().Last ().Dismiss ();
+				else
+					top.OnBackPressed ();
+				break;
 			default: return false;
 			}
 			Settle ();
@@ -144,8 +151,16 @@ namespace ClpView.Host
 					sb.Append (" \"" + text + "\"");
 				if (view is CompoundButton cb)
 					sb.Append (cb.Checked ? " [x]" : " [ ]");
+				if (view is ClpView.Droid.TristateCheckbox done)
+					sb.Append (" [" + done.IsChecked + "]");
 				if (!view.Enabled)
 					sb.Append (" (disabled)");
+				if (view.GetType ().GetMethod ("OnDraw", BindingFlags.NonPublic | BindingFlags.Instance).DeclaringType != typeof (View)) {
+					var canvas = new TextCanvas ();
+					view.Layout (0, 0, 480, 480);
+					view.Draw (canvas);
+					sb.Append (" drew " + string.Join (" ", canvas.Texts.Select (t => "\"" + t + "\"")));
+				}
 				sb.AppendLine ();
 			}
 			if (view is ViewGroup group)
@@ -155,5 +170,12 @@ namespace ClpView.Host
 					Write (sb, group.GetChildAt (i), depth + 2);
 				}
 		}
+	}
+
+	/// <summary>A canvas that keeps the text drawn on it, so the screen shows what a view painted.</summary>
+	class TextCanvas : Android.Graphics.Canvas
+	{
+		public List<string> Texts { get; } = new List<string> ();
+		public override void DrawText (string text, float x, float y, Android.Graphics.Paint paint) { Texts.Add (text); }
 	}
 }

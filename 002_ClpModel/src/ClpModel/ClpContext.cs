@@ -137,11 +137,13 @@ namespace ClpModel
                 }
 
                 _contextAgent.UpdateParts(partsSet);
-                _userPrefs.FireChangedEvent();
             }
 
             stack.DoneCount = doneCount;
             _contextAgent.UpdateDiagram(stack);
+            // The lists reload on this event, so it fires once the new done count is set.
+            if (ActivePackage.Project.Settings.CutTrackingMethod == CutCountTrackingMethod.DoneAdjustsCutCount)
+                _userPrefs.FireChangedEvent();
         }
 
         public void UpdateBomLineItem(BomLineItem lineItem)
