@@ -72,8 +72,9 @@ namespace ClpView.Host
 			case "tab": top.ActionBar.SelectTab (top.ActionBar.Tabs [int.Parse (a [1])]); break;
 			case "button": ((AlertDialog)Dialogs ().Last ()).GetButton ((int)Enum.Parse<DialogButtonType> (a [1], true)).PerformClick (); break;
 			case "back":
-				if (Dialogs ().Any ())
-					Dialogs ().Last ().Dismiss ();
+				var dialog = Dialogs ().LastOrDefault ();
+				if (dialog != null)
+					dialog.Dismiss ();
 				else
 					top.OnBackPressed ();
 				break;
