@@ -14,6 +14,8 @@ namespace Android.OS
 		public void PutLong (string key, long value) { _values [key] = value; }
 		public int GetInt (string key) { return GetInt (key, 0); }
 		public int GetInt (string key, int defaultValue) { return _values.TryGetValue (key, out var v) && v is int i ? i : defaultValue; }
+		public void PutString (string key, string value) { _values [key] = value; }
+		public string GetString (string key) { return _values.TryGetValue (key, out var v) ? v as string : null; }
 		public long GetLong (string key) { return _values.TryGetValue (key, out var v) && v is long l ? l : 0; }
 	}
 
