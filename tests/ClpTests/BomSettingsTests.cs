@@ -11,18 +11,13 @@ namespace ClpTests
 	/// <summary>The BOM tab and the settings screen, on the sample, from the app's start.</summary>
 	public class BomSettingsTests
 	{
-		static void Run (params string[] commands)
-		{
-			foreach (var command in commands)
-				Assert.True (Host.Run (command), command);
-		}
+		static void Run (params string[] commands) { TabsTests.Run (commands); }
 
 		[Fact]
 		public void BomTabShowsCostsAndLineItemsWhoseCheckStays ()
 		{
-			ProjectChooserTests.NewUser ();
-			Host.Start ();
-			Run ("item lv_projects 0", "tab 2");
+			TabsTests.OpenSample ();
+			Run ("tab 2");
 			Assert.Contains ("#bomMatName \"Birch Plywood\"", Host.Screen ());
 			Assert.Contains ("62.00\"", Host.Screen ());
 			Assert.Contains ("#bomMatName \"Bookcase\"", Host.Screen ());
@@ -41,9 +36,8 @@ namespace ClpTests
 		[Fact]
 		public void MetricInSettingsChangesThePartsSizesOnClose ()
 		{
-			ProjectChooserTests.NewUser ();
-			Host.Start ();
-			Run ("item lv_projects 0", "menu menu_item_settings");
+			TabsTests.OpenSample ();
+			Run ("menu menu_item_settings");
 			Assert.IsType<SettingsActivity> (ActivityStack.Top);
 			int changes = 0;
 			UserPrefs.Instance.PrefsChanged += () => changes++;

@@ -10,14 +10,14 @@ namespace ClpTests
 	/// <summary>The Parts and Diagrams tabs and their detail screens, on the sample, from the app's start.</summary>
 	public class TabsTests
 	{
-		static void OpenSample ()
+		internal static void OpenSample ()
 		{
 			ProjectChooserTests.NewUser ();
 			Host.Start ();
 			Host.Run ("item lv_projects 0");
 		}
 
-		static void Run (params string[] commands)
+		internal static void Run (params string[] commands)
 		{
 			foreach (var command in commands)
 				Assert.True (Host.Run (command), command);
