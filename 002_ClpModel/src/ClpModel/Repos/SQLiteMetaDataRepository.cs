@@ -63,7 +63,8 @@ namespace ClpModel.Repos
                 // and after that the file would always exist.
                 IsFirstUse = !_fs.FileExists(GetDatabasePath());
 
-                _cn = new SQLiteConnection(GetDatabasePath(), false);
+                // Ticks keep LoadDate exact, so it still equals the file's creation time when read back.
+                _cn = new SQLiteConnection(GetDatabasePath(), true);
                 _cn.CreateTable<ProjectMetaData>();
 
                 // Set only after both the open and the table creation succeed. Any exception
