@@ -36,7 +36,7 @@ namespace ClpTests
 		}
 
 		/// <summary>The agents and repositories as the app registers them, on a fresh user folder holding Small.icxp.</summary>
-		static ContextPersistenceAgent NewAgent (out string package)
+		internal static ContextPersistenceAgent NewAgent (out string package)
 		{
 			package = Path.Combine (ProjectChooserTests.NewUser (), "Small.icxp");
 			File.Copy (ProjectChooserTests.DataPath ("Small.icxp"), package);

@@ -1,13 +1,8 @@
-using System;
-using System.IO;
 using System.Linq;
 using System.Threading;
-using Clp.Repos.Xml;
 using ClpCore.Platform;
 using ClpModel;
-using ClpModel.Agents;
 using ClpModel.Helpers;
-using ClpModel.Repos;
 using ClpView.Droid;
 using ClpViewModel;
 using ClpViewModel.Bom;
@@ -24,16 +19,10 @@ namespace ClpTests
         public void ChooserOpensAPackageAndTheTabsShowItsPartsDiagramsAndBom()
         {
             // The file service keeps packages and databases in the user's documents folder.
-            string home = Directory.CreateTempSubdirectory().FullName;
-            Environment.SetEnvironmentVariable("HOME", home);
-            string docs = Directory.CreateDirectory(Path.Combine(home, "Documents")).FullName;
-            File.Copy(Path.Combine(AppContext.BaseDirectory, "Data", "Small.icxp"), Path.Combine(docs, "Small.icxp"));
-            PCLHelper.Instance = new AndroidPCLHelper();
+            var agent = PersistenceTests.NewAgent(out _);
             var fs = new AndroidFileSvc();
             var ps = new AndroidPlatformSvcs(fs, new MemoryPrefsSvc(), PCLHelper.Instance);
             var prefs = new UserPrefs(ps);
-            var agent = new ContextPersistenceAgent(fs, new ProjectMetaDataAgent(new SQLiteMetaDataRepository(fs), fs),
-                new ICXPAgent(fs, new XmlPackageRepository(fs)), new PresentationStateAgent(new SQLiteStateRepository(fs)));
             var root = new RootVM(new StartupHelper(prefs, fs), prefs, new ClpContext(agent, prefs), ps);
 
             ProjectChooserVM chooser = root.GetProjectChooserVM();
