@@ -9,10 +9,10 @@ namespace ClpCore
         Automatically = 1,
 
         BareSheets = Manual,
-        Replay = Manual,
+        Replay = Automatically,
         ConditionalFormat = Automatically,
         DoneAdjustsCutCount = Automatically,
-        ReComputation = Automatically,
+        ReComputation = Manual,
         CurrentInch = Automatically,
     }
 

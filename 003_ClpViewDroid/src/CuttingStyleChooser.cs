@@ -31,10 +31,11 @@ namespace ClpView.Droid
 		#region Activity and View Override Methods
 
 		//factory method
-		public static CuttingStyleChooser NewInstance(int diagramIndex)
+		public static CuttingStyleChooser NewInstance(int diagramIndex, uint selectedPartOrdinal)
 		{
 			var args = new Bundle();
 			args.PutInt(KeyDiagramIndex, diagramIndex);
+			args.PutLong(KeySelectedPartOrdinal, selectedPartOrdinal);
 			var retVal = new CuttingStyleChooser { Arguments = args };
 			return retVal;
 		}
@@ -46,7 +47,6 @@ namespace ClpView.Droid
 			_vm = IocHelper.Resolve().DiagramsRootVM;
 
 			var diagramIndex = Arguments.GetInt(KeyDiagramIndex);
-			// NewInstance never puts this key, so GetLong returns 0 and the ordinal is 0.
 			var selOrdinal = (uint)Arguments.GetLong(KeySelectedPartOrdinal);
 			var context = _vm.GetDetailDiagramContext(diagramIndex, selOrdinal);
 			_diagram = context.DiagramVM;

@@ -136,7 +136,7 @@ namespace ClpView.Droid
 
         private void CutStyleBtnClick()
         {
-            var dlg = CuttingStyleChooser.NewInstance(_diagramIndex);
+            var dlg = CuttingStyleChooser.NewInstance(_diagramIndex, _selectedPartOrdinal);
             dlg.Show(FragmentManager, "csd");
         }
 

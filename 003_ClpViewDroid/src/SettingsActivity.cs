@@ -41,7 +41,8 @@ namespace ClpView.Droid
 			_segMetric = Segment(Resource.Id.segMetric, () => _vm.UnitsChanged(MeasurementSystem.Metric));
 			_segWxL = Segment(Resource.Id.segWxL, () => { _vm.WidthFirstChanged(true); SetWidthFirst(true); });
 			_segLxW = Segment(Resource.Id.segLxW, () => { _vm.WidthFirstChanged(false); SetWidthFirst(false); });
-			_tbUseFractions = Segment(Resource.Id.tbUseFractions, () => _vm.UseFractionsChanged(_tbUseFractions.Checked));
+			_tbUseFractions = FindViewById<ToggleButton>(Resource.Id.tbUseFractions);
+			_tbUseFractions.Click += (sender, e) => _vm.UseFractionsChanged(_tbUseFractions.Checked);
 			_segDecDigits = new[] { Resource.Id.segDecDigitsA, Resource.Id.segDecDigitsB, Resource.Id.segDecDigitsC }
 				.Select((id, i) => Segment(id, () => {
 					_vm.PrecisionChanged(_digits[i]);
@@ -79,7 +80,13 @@ namespace ClpView.Droid
 		ToggleButton Segment(int id, System.Action clicked)
 		{
 			var button = FindViewById<ToggleButton>(id);
-			button.Click += (sender, e) => clicked();
+			// A tap on the selected segment leaves the choice as it is (the tap has unchecked it).
+			button.Click += (sender, e) => {
+				if (button.Checked)
+					clicked();
+				else
+					SegmentToggleButtonHelper.SetState(button, true);
+			};
 			return button;
 		}
 

@@ -21,7 +21,7 @@ namespace ClpView.Host
 {
 	public static class Host
 	{
-		const string Help = "commands: click ID | item ID ROW | child ID GROUP CHILD | check ID ROW | page ID N | action ID | menu ID | tab N | button positive|negative|neutral | back";
+		const string Help = "commands: click ID [ROW] | type ID TEXT | item ID ROW | child ID GROUP CHILD | check ID ROW | page ID N | action ID | menu ID | tab N | button positive|negative|neutral | back";
 
 		public static int Main (string[] args)
 		{
@@ -56,21 +56,29 @@ namespace ClpView.Host
 		/// <summary>Lets the main thread run what the app posted and awaits; loads run in the background.</summary>
 		public static void Settle () { Looper.RunUntilIdle (TimeSpan.FromSeconds (30)); }
 
-		/// <summary>One user action on the current screen; false for a command it does not know.</summary>
+		/// <summary>One user action on the current screen; false for a command it does not know or that does not fit the screen.</summary>
 		public static bool Run (string command)
 		{
 			var a = command.Split (' ', StringSplitOptions.RemoveEmptyEntries);
 			var top = ActivityStack.Top;
+			var view = a.Length > 1 ? FindView (a [1], a [0] == "click" && a.Length > 2 ? int.Parse (a [2]) : -1) : null;
 			switch (a [0]) {
-			case "click": FindView (a [1]).PerformClick (); break;
-			case "item": ((AdapterView)FindView (a [1])).PerformItemClick (int.Parse (a [2])); break;
-			case "child": ((ExpandableListView)FindView (a [1])).PerformChildClick (int.Parse (a [2]), int.Parse (a [3])); break;
-			case "check": ((AbsListView)FindView (a [1])).SetItemChecked (int.Parse (a [2]), true); break;
-			case "action": top.CurrentActionMode.PerformItem (IdOf (a [1])); break;
-			case "menu": top.PerformOptionsItem (IdOf (a [1])); break;
-			case "page": ((Android.Support.V4.View.ViewPager)FindView (a [1])).SetCurrentItem (int.Parse (a [2]), false); break;
-			case "tab": top.ActionBar.SelectTab (top.ActionBar.Tabs [int.Parse (a [1])]); break;
-			case "button": ((AlertDialog)Dialogs ().Last ()).GetButton ((int)Enum.Parse<DialogButtonType> (a [1], true)).PerformClick (); break;
+			case "click" when view != null: view.PerformClick (); break;
+			case "type" when view is EditText edit && edit.Enabled && a.Length > 2:
+				// Ends the edit as the keyboard's Done key does.
+				edit.Text = string.Join (" ", a.Skip (2));
+				edit.OnEditorAction (Android.Views.InputMethods.ImeAction.Done);
+				break;
+			case "item" when view is AdapterView list: list.PerformItemClick (int.Parse (a [2])); break;
+			case "child" when view is ExpandableListView expandable: expandable.PerformChildClick (int.Parse (a [2]), int.Parse (a [3])); break;
+			case "check" when view is AbsListView checkable: checkable.SetItemChecked (int.Parse (a [2]), true); break;
+			case "action" when top.CurrentActionMode != null: top.CurrentActionMode.PerformItem (IdOf (a [1])); break;
+			case "menu" when IdOf (a [1]) != 0: top.PerformOptionsItem (IdOf (a [1])); break;
+			case "page" when view is Android.Support.V4.View.ViewPager pager: pager.SetCurrentItem (int.Parse (a [2]), false); break;
+			case "tab" when int.Parse (a [1]) < top.ActionBar.Tabs.Count: top.ActionBar.SelectTab (top.ActionBar.Tabs [int.Parse (a [1])]); break;
+			case "button" when (Dialogs ().LastOrDefault () as AlertDialog)?.GetButton ((int)Enum.Parse<DialogButtonType> (a [1], true)) is Button button:
+				button.PerformClick ();
+				break;
 			case "back":
 				var dialog = Dialogs ().LastOrDefault ();
 				if (dialog != null)
@@ -90,15 +98,27 @@ namespace ClpView.Host
 			return ActivityStack.Top.FragmentManager.Fragments.OfType<DialogFragment> ().Where (f => f.Dialog != null && f.Dialog.IsShowing).Select (f => f.Dialog);
 		}
 
-		/// <summary>A view of the current activity or of its dialogs, by its id's name in Resource.Id.</summary>
-		public static View FindView (string idName)
+		/// <summary>A view of the current activity or of its dialogs, by its id's name in Resource.Id; given a row, the one inside that row of a list.</summary>
+		public static View FindView (string idName, int row = -1)
 		{
 			int id = IdOf (idName);
-			return new [] { ActivityStack.Top.ContentView }.Concat (Dialogs ().Select (d => d.ContentView))
-				.Select (v => v?.FindViewById<View> (id)).FirstOrDefault (v => v != null);
+			if (id == 0)
+				return null;
+			var roots = new [] { ActivityStack.Top.ContentView }.Concat (Dialogs ().Select (d => d.ContentView)).Where (v => v != null);
+			if (row >= 0)
+				roots = roots.SelectMany (Lists).Where (list => row < list.ChildCount).Select (list => list.GetChildAt (row));
+			return roots.Select (v => v.FindViewById<View> (id)).FirstOrDefault (v => v != null);
 		}
 
-		static int IdOf (string name) { return Application.Context.Resources.IdOf ("@id/" + name); }
+		/// <summary>The lists in a view tree.</summary>
+		static IEnumerable<AdapterView> Lists (View view)
+		{
+			var lists = view is ViewGroup group ? Enumerable.Range (0, group.ChildCount).SelectMany (i => Lists (group.GetChildAt (i))) : Enumerable.Empty<AdapterView> ();
+			return view is AdapterView list ? lists.Prepend (list) : lists;
+		}
+
+		/// <summary>"home" is Android's own Home item, as android.R.id.home.</summary>
+		static int IdOf (string name) { return name == "home" ? Android.Resource.Id.Home : Application.Context.Resources.IdOf ("@id/" + name); }
 
 		static string NameOf (int id) { return Application.Context.Resources.NameOf (id); }
 

@@ -50,13 +50,28 @@ namespace ClpTests
 		}
 
 		[Fact]
+		public void TappingTheSelectedSegmentKeepsTheOtherSettings ()
+		{
+			TabsTests.OpenSample ();
+			Run ("menu menu_item_settings", "click tbUseFractions", "click segDecDigitsC", "click segInches", "click segSqIn", "click segEnglish");
+			string screen = Host.Screen ();
+			Assert.Contains ("#segEnglish \"English\" [x]", screen);
+			Assert.Contains ("#tbUseFractions [ ]", screen);
+			Assert.Contains ("#segDecDigitsC \"0.000\" [x]", screen);
+			Assert.Contains ("#segInches \"Inches\" [x]", screen);
+			Assert.Contains ("#segSqIn \"Sq. inches\" [x]", screen);
+		}
+
+		[Fact]
 		public void AutomaticCutTrackingIsRefusedForAnOldPackage ()
 		{
 			string docs = ProjectChooserTests.NewUser ();
 			Host.Start ();
 			File.WriteAllText (Path.Combine (docs, "Old.icxp"), File.ReadAllText (ProjectChooserTests.DataPath ("Small.icxp")).Replace ("Schema=\"2\"", "Schema=\"1\""));
 			Host.Start ();
-			Run ("item lv_projects 1", "menu menu_item_settings", "click segManual", "click segAuto");
+			Run ("item lv_projects 1", "menu menu_item_settings");
+			Assert.Contains ("#segManual \"Manual\" [x]", Host.Screen ());
+			Run ("click segAuto");
 			Assert.Contains ("does not support automatic cut tracking", Host.Screen ());
 			Assert.Contains ("#segManual \"Manual\" [x]", Host.Screen ());
 			Assert.Contains ("#segAuto \"Automatic\" [ ]", Host.Screen ());

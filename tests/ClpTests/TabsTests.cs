@@ -64,6 +64,15 @@ namespace ClpTests
 		}
 
 		[Fact]
+		public void CuttingStyleFromAPartsDiagramOffersThatDiagramsStyles ()
+		{
+			OpenSample ();
+			Run ("item lvParts 4", "child partDetailsExpandableList 3 0", "click cuttingstylebtn");
+			Assert.Contains ("#StyleLeadEnd \"Standard\" [x]", Host.Screen ());
+			Assert.DoesNotContain ("Prefer Rip Cuts", Host.Screen ());
+		}
+
+		[Fact]
 		public void DiagramsTabGroupsByMaterialAndOpensADiagram ()
 		{
 			OpenSample ();
