@@ -188,12 +188,13 @@ namespace ClpView.Droid
 
 		/// <summary>
 		/// Layout depends on the view size, so sizes and offsets are recomputed whenever it
-		/// changes.
+		/// changes; before VM is set, setting it does that.
 		/// </summary>
 		protected override void OnSizeChanged(int w, int h, int oldw, int oldh)
 		{
 			base.OnSizeChanged(w, h, oldw, oldh);
-			UpdateArgs();
+			if (_vm != null)
+				UpdateArgs();
 		}
 
 		// Determine the desired dimensions for the image of the part, based on available space and part aspect ratio,

@@ -226,10 +226,10 @@ namespace Clp.Repos.Xml
                     return Units.Bottles;
 
                 case 21: // "SQI"
-                    return Units.SquareFeet;
+                    return Units.SquareInches;
 
                 case 22: // "SQF"
-                    return Units.SquareMeters;
+                    return Units.SquareFeet;
                     
                 case 23: // "/2"
                     return Units.HalfPints;

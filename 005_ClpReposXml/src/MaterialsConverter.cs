@@ -40,7 +40,9 @@ namespace Clp.Repos.Xml
              *******************************************************/
             foreach (var fxMws in fxPkg.MaterialsWithSizes)
             {
-                _idTracker.Register(fxMws.ID, fxMws.ToDomainModel());
+                var material = fxMws.ToDomainModel();
+                _idTracker.Register(fxMws.ID, material);
+                _materials.Materials.Add(material);
 
                 foreach (var sizeCost in fxMws.SizeCosts)
                 {

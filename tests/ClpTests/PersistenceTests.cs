@@ -87,5 +87,16 @@ namespace ClpTests
 			Assert.Equal (MetaDataStatus.NotAvailable, agent.GetAvailableProjectsMetaData ().Single ().Status);
 			Assert.Equal (1u, LoadAndClearTheFirstDiagramsDoneCount (agent));
 		}
+
+		[Fact]
+		public void DeletedMetaDataLeavesTheCache ()
+		{
+			ProjectChooserTests.NewUser ();
+			var repo = new SQLiteMetaDataRepository (new AndroidFileSvc ());
+			repo.UpdateCache ();
+			repo.Insert (new ProjectMetaData ("Small"));
+			repo.DeleteMetaDataForProject ("Small");
+			Assert.Null (repo.GetMetaDataForProjectFromCache ("Small"));
+		}
 	}
 }

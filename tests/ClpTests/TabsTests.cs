@@ -107,5 +107,14 @@ namespace ClpTests
 			Run ("tab 0", "item lvParts 1");
 			Assert.Contains ("#numeric_edit_text_edit \"1\"", Host.Screen ());
 		}
+
+		[Fact]
+		public void APartImageLaidOutBeforeItsPartIsSetWaitsForIt ()
+		{
+			ProjectChooserTests.NewUser ();
+			Host.Start ();
+			var view = new SinglePartDetailImageView (Application.Context);
+			Assert.Null (Record.Exception (() => view.Layout (0, 0, 400, 300)));
+		}
 	}
 }

@@ -31,8 +31,23 @@ namespace ClpTests
             Assert.Equal("Assembly", p.LaborParts.Single().Description);
             Assert.Equal(4u, p.GetTotalPartsCount());
             Assert.Contains(pkg.Materials.Materials, m => m.Name == "Hardware");
+            Assert.Contains(p.MilledParts[0].Material, pkg.Materials.Materials);
             Assert.Equal(59.5m, p.GetTotalCost());
             Assert.Equal(2u, p.GetTotalDiagramsCount());
+        }
+
+        [Theory]
+        [InlineData("21", "sq in")]
+        [InlineData("22", "sq ft")]
+        public void AreaUnitsOfANonMilledMaterialKeepTheirUnit(string code, string units)
+        {
+            string path = Path.GetTempFileName();
+            File.WriteAllText(path, File.ReadAllText(DataPath("Small.icxp")).Replace("UnitCost=\"3.5\" Units=\"5\"", "UnitCost=\"3.5\" Units=\"" + code + "\""));
+            PCLHelper.Instance = new AndroidPCLHelper();
+
+            Package pkg = new XmlPackageRepository(new AndroidFileSvc()).LoadPackage(path, CancellationToken.None);
+            Assert.Equal(units, pkg.Project.NonMilledParts.Single().SizeCost.PhysicalUnits.ToString());
+            File.Delete(path);
         }
 
         [Theory]

@@ -66,12 +66,12 @@ namespace ClpCore.Dimensions
 		{
 			// The tolerance catches values within 0.0001 of a quarter multiple after scaling by 4.
 			// For example, 1.5 inches becomes 6 quarters.
-			if (Math.Abs((dim.Inches * 4) - Math.Floor(dim.Inches * 4)) <= .0001f)
+			if (Math.Abs((Math.Abs(dim.Inches) * 4) - Math.Floor(Math.Abs(dim.Inches) * 4)) <= .0001f)
 			{
 				wholePart = 0;
-				numerator = (UInt32)Math.Floor(dim.Inches * 4);
+				numerator = (UInt32)Math.Floor(Math.Abs(dim.Inches) * 4);
 				denominator = 4;
-				negative = false;
+				negative = dim.Inches < 0;
 			}
 			else
 			{
@@ -82,8 +82,8 @@ namespace ClpCore.Dimensions
 		static public UInt32 GetFeetComponent(Dimension dim, out Dimension inches)
 		{
 			// Casting truncates toward zero, so 30 inches gives 2 feet with a remainder of 6
-			// inches.
-			var result = (UInt32)(dim.Inches / (Double)12);
+			// inches. A negative dimension gives no feet and keeps its whole value as the remainder.
+			var result = dim.Inches < 0 ? 0u : (UInt32)(dim.Inches / (Double)12);
 			var remainder = dim.Inches - result * 12;
 
 			inches = Dimension.FromInches(remainder);

@@ -80,9 +80,7 @@ namespace ClpModel
 
         public override int GetHashCode()
         {
-            // base.GetHashCode is the per-object hash, so two equal specs usually hash
-            // differently.
-            return base.GetHashCode() ^ (Front != null ? Front.GetHashCode() : 0) ^ (Back != null ? Back.GetHashCode() : 0) ^ (Left != null ? Left.GetHashCode() : 0) ^ (Right != null ? Right.GetHashCode() : 0);
+            return (Front != null ? Front.GetHashCode() : 0) ^ (Back != null ? Back.GetHashCode() : 0) ^ (Left != null ? Left.GetHashCode() : 0) ^ (Right != null ? Right.GetHashCode() : 0);
         }
 
         #endregion

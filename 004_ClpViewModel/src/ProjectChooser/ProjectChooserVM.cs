@@ -70,18 +70,20 @@ namespace ClpViewModel.ProjectChooser
     }
 
     /// <summary>
-    /// Runs once per pending file: nothing clears _fileToLoadOnViewDidAppear here, so a later
-    /// appear retries the same file.
+    /// Runs once per pending file: _fileToLoadOnViewDidAppear is cleared here, so a later appear
+    /// does not open the same file again.
     /// </summary>
     public void ViewDidAppear()
     {
       // Automatically loads a proejct if the app was launched from a URL.
       if(null == _fileToLoadOnViewDidAppear)
         return;
+      string fileToLoad = _fileToLoadOnViewDidAppear;
+      _fileToLoadOnViewDidAppear = null;
 
       // If we fail to find a file associated with the URL, show an error and
       // return to typical app flow.
-      if(string.Empty == _fileToLoadOnViewDidAppear)
+      if(string.Empty == fileToLoad)
       {
         _view.ShowFileOpenErrorMsg();
         return;
@@ -90,7 +92,7 @@ namespace ClpViewModel.ProjectChooser
       // If we fail to find a project corresponding to the filepath
       // associated with the URL, show an error and return to typical
       // app flow.
-      int index = IndexOfProjectFromName(_fileToLoadOnViewDidAppear);
+      int index = IndexOfProjectFromName(fileToLoad);
       if(index < 0)
       {
         _view.ShowFileOpenErrorMsg();

@@ -56,7 +56,8 @@ namespace Clp.Materials
             grams,
             tubes,
             cans,
-            each
+            each,
+            squareInches
         }
 
         readonly UnitsID _unitsID;
@@ -112,6 +113,7 @@ namespace Clp.Materials
         public static readonly Units Tubes = new Units(UnitsID.tubes, "tubes");
         public static readonly Units Cans = new Units(UnitsID.cans, "cans");
         public static readonly Units Each = new Units(UnitsID.each, "each");
+        public static readonly Units SquareInches = new Units(UnitsID.squareInches, "sq in");
 
         /// <summary>
         /// Returns null for default(Units), whose label was never set.

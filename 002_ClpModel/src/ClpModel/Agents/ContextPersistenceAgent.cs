@@ -93,8 +93,9 @@ namespace ClpModel.Agents
 
         public void DeletePackage(string projectName)
         {
-            // The file is deleted before state and metadata are cleared.
-            _icxpAgent.DeleteProject(projectName);
+            // The file is deleted before state and metadata are cleared; a file that stays keeps them.
+            if (!_icxpAgent.DeleteProject(projectName))
+                return;
             _stateAgent.OnDeletePackage(projectName);
             _metaDataAgent.OnDeletePackage(projectName);
         }

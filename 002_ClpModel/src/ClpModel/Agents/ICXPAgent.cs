@@ -106,10 +106,9 @@ namespace ClpModel.Agents
         }
 
         /// <summary>
-        /// Any delete error is swallowed, so a missing or locked file is never reported to the
-        /// caller.
+        /// A delete error does not bubble up; false tells the caller that the file is still there.
         /// </summary>
-        internal void DeleteProject(string projectName)
+        internal bool DeleteProject(string projectName)
         {
             try
             {
@@ -117,7 +116,9 @@ namespace ClpModel.Agents
             }
             catch (Exception) // do not let exceptions bubble up
             {
+                return false;
             }
+            return true;
         }
     }
 }

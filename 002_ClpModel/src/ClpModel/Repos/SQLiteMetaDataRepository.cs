@@ -115,13 +115,13 @@ namespace ClpModel.Repos
         }
 
         /// <summary>
-        /// Only the database row is removed. The cached entry is still returned until UpdateCache
-        /// runs again.
+        /// The database row and the cached entry are both removed.
         /// </summary>
         public void DeleteMetaDataForProject(string projectName)
         {
             string sql = "delete from ProjectMetaData where ProjectName = ?";
             _cn.Execute(sql, projectName);
+            _cache.Remove(projectName);
         }
 
         public void Insert(ProjectMetaData md)
