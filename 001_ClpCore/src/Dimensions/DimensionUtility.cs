@@ -66,10 +66,11 @@ namespace ClpCore.Dimensions
 		{
 			// The tolerance catches values within 0.0001 of a quarter multiple after scaling by 4.
 			// For example, 1.5 inches becomes 6 quarters.
-			if (Math.Abs((Math.Abs(dim.Inches) * 4) - Math.Floor(Math.Abs(dim.Inches) * 4)) <= .0001f)
+			var quarters = Math.Abs(dim.Inches) * 4;
+			if (Math.Abs(quarters - Math.Floor(quarters)) <= .0001f)
 			{
 				wholePart = 0;
-				numerator = (UInt32)Math.Floor(Math.Abs(dim.Inches) * 4);
+				numerator = (UInt32)Math.Floor(quarters);
 				denominator = 4;
 				negative = dim.Inches < 0;
 			}
