@@ -36,8 +36,7 @@ namespace ClpView.Droid
 			var args = new Bundle();
 			args.PutInt(KeyDiagramIndex, diagramIndex);
 			args.PutLong(KeySelectedPartOrdinal, selectedPartOrdinal);
-			var retVal = new CuttingStyleChooser { Arguments = args };
-			return retVal;
+			return new CuttingStyleChooser { Arguments = args };
 		}
 
 		public override void OnCreate(Bundle savedInstanceState)

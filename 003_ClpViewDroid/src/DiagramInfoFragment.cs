@@ -34,8 +34,7 @@ namespace ClpView.Droid
 			// The uint is stored as a long so that values above int.MaxValue survive the Bundle;
 			// OnCreate casts it back.
 			args.PutLong(KeySelectedPartOrdinal, selectedPartOrdinal);
-			var retVal = new DiagramInfoFragment { Arguments = args };
-			return retVal;
+			return new DiagramInfoFragment { Arguments = args };
 		}
 
 		public override void OnCreate(Bundle savedInstanceState)

@@ -93,9 +93,8 @@ namespace ClpView.Droid
 			uint partOrdinal = 0;
 
 			var intent = new Android.Content.Intent (Activity, typeof(DetailDiagramActivity));
-			// These keys must match what DetailDiagramActivity reads.
-			intent.PutExtra ("diagram_index", diagramIndex);
-			intent.PutExtra ("sel_part_ordinal", partOrdinal);
+			intent.PutExtra (DetailDiagramFragment.DiagramIndexKey, diagramIndex);
+			intent.PutExtra (DetailDiagramFragment.SelectedPartOrdinalKey, partOrdinal);
 			StartActivity (intent);
 		}
 

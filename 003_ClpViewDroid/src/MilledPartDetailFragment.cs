@@ -93,8 +93,8 @@ namespace ClpView.Droid
 				int diagIndex = 0;		// Always the first diagram in the list
 				var partOrdinal = _vm.Part.PartOrdinal;
 				var intent = new Intent(Activity, typeof(DetailDiagramActivity));
-				intent.PutExtra("diagram_index", diagIndex); 
-				intent.PutExtra("sel_part_ordinal", (long)partOrdinal); 
+				intent.PutExtra(DetailDiagramFragment.DiagramIndexKey, diagIndex); 
+				intent.PutExtra(DetailDiagramFragment.SelectedPartOrdinalKey, (long)partOrdinal); 
 				this.StartActivity(intent);
 			}
 		}

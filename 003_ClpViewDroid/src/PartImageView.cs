@@ -246,8 +246,8 @@ namespace ClpView.Droid
 			_args.PartOffsetY = PartImageViewUtility.ExternalMarginPx + (GetAvailableImageHeight() - _args.PartImageHeight) / 2f;
 		}
 
-		private float GetAvailableImageWidth() { return (float)this.Width - 2f * PartImageViewUtility.ExternalMarginPx; }
-		private float GetAvailableImageHeight() { return (float)this.Height - 2f * PartImageViewUtility.ExternalMarginPx; }
+		private float GetAvailableImageWidth() { return this.Width - 2f * PartImageViewUtility.ExternalMarginPx; }
+		private float GetAvailableImageHeight() { return this.Height - 2f * PartImageViewUtility.ExternalMarginPx; }
 
 		protected override void OnDraw(global::Android.Graphics.Canvas canvas)
 		{

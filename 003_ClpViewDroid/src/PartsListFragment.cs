@@ -119,10 +119,9 @@ namespace ClpView.Droid
 		public void ShowPartDetail(PartStyle style, int summaryRow)
 		{
 			var intent = new Android.Content.Intent (Activity, typeof(PartDetailActivity));
-			// These extra keys must match what PartDetailActivity reads. The style is passed as
-			// its int value.
-			intent.PutExtra ("PartIndex", summaryRow);
-			intent.PutExtra ("PartStyle", (int)style);
+			// The style is passed as its int value.
+			intent.PutExtra (PartDetailActivity.ARG_INDEX, summaryRow);
+			intent.PutExtra (PartDetailActivity.ARG_PART_STYLE, (int)style);
 			StartActivity (intent);
 		}
 

@@ -84,7 +84,7 @@ namespace ClpCore.Dimensions
 		{
 			// Casting truncates toward zero, so 30 inches gives 2 feet with a remainder of 6
 			// inches. A negative dimension gives no feet and keeps its whole value as the remainder.
-			var result = dim.Inches < 0 ? 0u : (UInt32)(dim.Inches / (Double)12);
+			var result = dim.Inches < 0 ? 0u : (UInt32)(dim.Inches / 12);
 			var remainder = dim.Inches - result * 12;
 
 			inches = Dimension.FromInches(remainder);
