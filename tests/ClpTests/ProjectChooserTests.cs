@@ -12,7 +12,7 @@ using Xunit;
 
 namespace ClpTests
 {
-	/// <summary>The project chooser's jobs, from the app's start as the host example joins it.</summary>
+	/// <summary>The project chooser, from the app's start as the host example joins it.</summary>
 	public class ProjectChooserTests
 	{
 		/// <summary>A fresh user folder; returns the documents folder where the app keeps its projects.</summary>
